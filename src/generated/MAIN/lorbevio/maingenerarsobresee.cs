@@ -1,11 +1,152 @@
+using GeneXus.Application;
 using GeneXus.Procedure;
 using GeneXus.Data;
 using GeneXus.Data.NTier;
 using GeneXus.Data.NTier.ADO;
 using System;
 using System.Data;
+using GeneXus.Utils;
 
 namespace GeneXus.Programs {
+	public class maingenerarsobresee : GXProcedure
+	{
+		public static int Main( string[] args )
+		{
+			try
+			{
+				long aP0_ParmEmpresaId ;
+				if ( 0 < args.Length )
+				{
+					aP0_ParmEmpresaId=((long)(NumberUtil.Val( (string)(args[0]), ".")));
+				}
+				else
+				{
+					aP0_ParmEmpresaId=0;
+				}
+				new maingenerarsobresee().execute(aP0_ParmEmpresaId);
+				return 0 ;
+			}
+			catch ( Exception e )
+			{
+				GXUtil.SaveToEventLog( "Design", e);
+				Console.WriteLine( e.ToString() );
+				return 1 ;
+			}
+		}
+
+		public maingenerarsobresee( )
+		{
+			context = new GxContext( ) ;
+			DataStoreUtil.LoadDataStores( context);
+			IsMain = true;
+			context.SetDefaultTheme("Classic");
+		}
+
+		public void execute( long aP0_ParmEmpresaId )
+		{
+			this.AV8ParmEmpresaId = aP0_ParmEmpresaId;
+			initialize();
+			executePrivate();
+		}
+
+		void executePrivate( )
+		{
+			AV10GXLvl1 = 0;
+			/* Using cursor H00532 */
+			pr_default.execute(0, new Object[] {AV8ParmEmpresaId});
+			while ( (pr_default.getStatus(0) != 101) )
+			{
+				A1EmpresaId = H00532_A1EmpresaId[0];
+				AV10GXLvl1 = 1;
+				new sobreeemarcarpendientes(context ).execute(  A1EmpresaId) ;
+				/* Using cursor H00533 */
+				pr_default.execute(1, new Object[] {AV8ParmEmpresaId});
+				while ( (pr_default.getStatus(1) != 101) )
+				{
+					A232FEEstadoEntreEmpresas = H00533_A232FEEstadoEntreEmpresas[0];
+					n232FEEstadoEntreEmpresas = H00533_n232FEEstadoEntreEmpresas[0];
+					A310FEFacturaEsExterna = H00533_A310FEFacturaEsExterna[0];
+					n310FEFacturaEsExterna = H00533_n310FEFacturaEsExterna[0];
+					A1EmpresaId = H00533_A1EmpresaId[0];
+					A3FECabId = H00533_A3FECabId[0];
+					A2FEFechaAlta = H00533_A2FEFechaAlta[0];
+					new prcgenerarsobreee(context ).execute(  A1EmpresaId,  A2FEFechaAlta,  A3FECabId, out  AV9SobreEEId) ;
+					Console.WriteLine( "Sobre generado: " + StringUtil.Trim( StringUtil.Str( (decimal)(AV9SobreEEId), 10, 0)));
+					pr_default.readNext(1);
+				}
+				pr_default.close(1);
+				/* Exiting from a For First loop. */
+				if (true) break;
+			}
+			pr_default.close(0);
+			if ( AV10GXLvl1 == 0 )
+			{
+				Console.WriteLine( "No existe la empresa " + StringUtil.Trim( StringUtil.Str( (decimal)(AV8ParmEmpresaId), 18, 0)));
+			}
+			cleanup();
+		}
+
+		public void cleanup( )
+		{
+			context.CommitDataStores( "MainGenerarSobresEE");
+			CloseOpenCursors();
+			if ( IsMain )
+			{
+				context.CloseConnections();
+			}
+			exitApplication();
+		}
+
+		protected void CloseOpenCursors( )
+		{
+		}
+
+		public override void initialize( )
+		{
+			H00532_A1EmpresaId = new long[1] ;
+			H00533_A232FEEstadoEntreEmpresas = new string[] {""} ;
+			H00533_n232FEEstadoEntreEmpresas = new bool[] {false} ;
+			H00533_A310FEFacturaEsExterna = new short[1] ;
+			H00533_n310FEFacturaEsExterna = new bool[] {false} ;
+			H00533_A1EmpresaId = new long[1] ;
+			H00533_A3FECabId = new long[1] ;
+			H00533_A2FEFechaAlta = new DateTime[] {DateTime.MinValue} ;
+			A232FEEstadoEntreEmpresas = "";
+			A2FEFechaAlta = DateTime.MinValue;
+			pr_default = new DataStoreProvider(context, new GeneXus.Programs.maingenerarsobresee__default(),
+				new Object[][] {
+					new Object[] {
+					H00532_A1EmpresaId
+					}
+					, new Object[] {
+					H00533_A232FEEstadoEntreEmpresas, H00533_n232FEEstadoEntreEmpresas, H00533_A310FEFacturaEsExterna, H00533_n310FEFacturaEsExterna, H00533_A1EmpresaId, H00533_A3FECabId, H00533_A2FEFechaAlta
+					}
+				}
+			);
+			context.Gx_err = 0;
+		}
+
+		private short AV10GXLvl1 ;
+		private short A310FEFacturaEsExterna ;
+		private long AV8ParmEmpresaId ;
+		private long AV9SobreEEId ;
+		private long A1EmpresaId ;
+		private long A3FECabId ;
+		private string A232FEEstadoEntreEmpresas ;
+		private DateTime A2FEFechaAlta ;
+		private bool n232FEEstadoEntreEmpresas ;
+		private bool n310FEFacturaEsExterna ;
+		private IDataStoreProvider pr_default ;
+		private long[] H00532_A1EmpresaId ;
+		private string[] H00533_A232FEEstadoEntreEmpresas ;
+		private bool[] H00533_n232FEEstadoEntreEmpresas ;
+		private short[] H00533_A310FEFacturaEsExterna ;
+		private bool[] H00533_n310FEFacturaEsExterna ;
+		private long[] H00533_A1EmpresaId ;
+		private long[] H00533_A3FECabId ;
+		private DateTime[] H00533_A2FEFechaAlta ;
+	}
+
 	public class maingenerarsobresee__default : GeneXus.Data.NTier.DataStoreHelperBase, GeneXus.Data.NTier.IDataStoreHelper
 	{
 		private static GeneXus.Data.NTier.ADO.CursorDef[] def;
