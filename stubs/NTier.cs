@@ -26,13 +26,11 @@ namespace GeneXus.Data.NTier
    public class ParDef
    {
       public string Name;
-      public GXType Type;
       public bool Nullable { get; set; }
 
       public ParDef( string name, GXType type, int length, int decimals )
       {
          Name = name;
-         Type = type;
       }
    }
 
