@@ -25,24 +25,31 @@ namespace GeneXus.XML
       }
 
       // Moves to the next node: 1 an element, with its text as Value; 2 an end tag; 4 other text.
-      // Returns 0 at the end.
+      // Returns 0 at the end, and where the text is no well-formed XML (an empty one too).
       public short Read( )
       {
-         if (!pending && !reader.Read())
-            return 0;
-         pending = false;
-         Name = reader.Name;
-         Prefix = reader.Prefix;
-         Value = reader.Value;
-         NodeType = (short)(reader.NodeType == XmlNodeType.Element ? 1 : reader.NodeType == XmlNodeType.EndElement ? 2 : 4);
-         if (NodeType == 1 && !reader.IsEmptyElement && reader.Read())
+         try
          {
-            if (reader.NodeType == XmlNodeType.Text || reader.NodeType == XmlNodeType.CDATA)
-               Value = reader.Value;
-            else
-               pending = true;
+            if (!pending && !reader.Read())
+               return 0;
+            pending = false;
+            Name = reader.Name;
+            Prefix = reader.Prefix;
+            Value = reader.Value;
+            NodeType = (short)(reader.NodeType == XmlNodeType.Element ? 1 : reader.NodeType == XmlNodeType.EndElement ? 2 : 4);
+            if (NodeType == 1 && !reader.IsEmptyElement && reader.Read())
+            {
+               if (reader.NodeType == XmlNodeType.Text || reader.NodeType == XmlNodeType.CDATA)
+                  Value = reader.Value;
+               else
+                  pending = true;
+            }
+            return 1;
          }
-         return 1;
+         catch (XmlException)
+         {
+            return 0;
+         }
       }
    }
 }

@@ -139,12 +139,15 @@ public class JobsTests : IDisposable
       NewCompany(104);
       Invoice(104, 1, "FS", "AE", Cfe("ds", ""));
       Invoice(104, 2, "FS", "AE", Cfe("ds", Base64), thumbprint: "00112233445566778899AABBCCDDEEFF00112233");
+      Invoice(104, 3, "FS", "AE", null);
 
       Assert.Equal(0L, Generate(104, 1));
       Assert.Equal(0L, Generate(104, 2));
+      Assert.Equal(0L, Generate(104, 3));
 
       Assert.Equal("FS||", State(104, 1));
       Assert.Equal("FS||", State(104, 2));
+      Assert.Equal("FS||", State(104, 3));
       Assert.Equal(0L, Envelopes(104));
    }
 
