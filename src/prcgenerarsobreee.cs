@@ -134,14 +134,14 @@ namespace GeneXus.Programs {
             A341FENroOrdIdEE = P001S3_A341FENroOrdIdEE[0];
             n341FENroOrdIdEE = P001S3_n341FENroOrdIdEE[0];
             System.Console.WriteLine( "Encontro : " + StringUtil.Str( (decimal)(A1EmpresaId), 18, 0) + " " + context.localUtil.DToC( A2FEFechaAlta, 2, "/") + " " + StringUtil.Str( (decimal)(A3FECabId), 15, 0));
-            GXt_char1 = AV42ENVIAENSIEMPRE;
+            GXt_char1 = AV42ENVIAEESIEMPRE;
             new prcgetempresaparm(context ).execute( AV8EmpresaId, "ENVIAEESIEMPRE", out  GXt_char1) ;
-            AV42ENVIAENSIEMPRE = GXt_char1;
-            if ( ( NumberUtil.Val( AV42ENVIAENSIEMPRE, ".") == Convert.ToDecimal( 1 )) || ( ( NumberUtil.Val( AV42ENVIAENSIEMPRE, ".") == Convert.ToDecimal( 0 )) && StringUtil.StrCmp(A103FECabEstadoFactura, "AE") == 0 ) )
+            AV42ENVIAEESIEMPRE = GXt_char1;
+            if ( ( NumberUtil.Val( AV42ENVIAEESIEMPRE, ".") == Convert.ToDecimal( 1 )) || ( ( NumberUtil.Val( AV42ENVIAEESIEMPRE, ".") == Convert.ToDecimal( 0 )) && StringUtil.StrCmp(A103FECabEstadoFactura, "AE") == 0 ) )
             {
-               GXt_char1 = AV38FEXMLFirmadoSinSObre;
+               GXt_char1 = AV38FEXMLFirmadoSinSobre;
                new getxmlfirmadosinsobre(context ).execute( A1EmpresaId, A2FEFechaAlta, A3FECabId, out  GXt_char1) ;
-               AV38FEXMLFirmadoSinSObre = GXt_char1;
+               AV38FEXMLFirmadoSinSobre = GXt_char1;
                if ( AV13primerFactura )
                {
                   System.Console.WriteLine( "primer factura")  ;
@@ -196,11 +196,11 @@ namespace GeneXus.Programs {
                   AV9cantidadFacturas = (short)(AV9cantidadFacturas+1);
                   if ( String.IsNullOrEmpty(StringUtil.RTrim( A179FEAdenda)) || P001S3_n179FEAdenda[0] )
                   {
-                     AV35FEXMLFirmadoSinSobreAdenda = "<CFE_Adenda>" + AV38FEXMLFirmadoSinSObre + "</CFE_Adenda>";
+                     AV35FEXMLFirmadoSinSobreAdenda = "<CFE_Adenda>" + AV38FEXMLFirmadoSinSobre + "</CFE_Adenda>";
                   }
                   else
                   {
-                     AV35FEXMLFirmadoSinSobreAdenda = "<CFE_Adenda>" + AV38FEXMLFirmadoSinSObre + "<Adenda>" + A179FEAdenda + "</Adenda></CFE_Adenda>";
+                     AV35FEXMLFirmadoSinSobreAdenda = "<CFE_Adenda>" + AV38FEXMLFirmadoSinSobre + "<Adenda>" + A179FEAdenda + "</Adenda></CFE_Adenda>";
                   }
                   AV16ContenidoSobre = AV16ContenidoSobre + AV35FEXMLFirmadoSinSobreAdenda;
                   GX_msglist.addItem("sobre id generado  " + StringUtil.Str( (decimal)(AV24SobreEEId), 10, 0));
@@ -365,7 +365,7 @@ namespace GeneXus.Programs {
          }
          else
          {
-            new getkeyinfofromcfe(context ).execute( AV38FEXMLFirmadoSinSObre, out  AV21XMLKeyInfo, out  AV29errorMsg, out  AV30error) ;
+            new getkeyinfofromcfe(context ).execute( AV38FEXMLFirmadoSinSobre, out  AV21XMLKeyInfo, out  AV29errorMsg, out  AV30error) ;
          }
          AV14cfe_dgi_gub_uyEnvioCFE.gxTpr_Caratula.gxTpr_X509certificate = AV21XMLKeyInfo.gxTpr_X509certificate;
          if ( ! AV30error )
@@ -452,8 +452,8 @@ namespace GeneXus.Programs {
          A102FECabTmstFirma = (DateTime)(DateTime.MinValue);
          A512FECertificadoThumbPrint = "";
          A179FEAdenda = "";
-         AV42ENVIAENSIEMPRE = "";
-         AV38FEXMLFirmadoSinSObre = "";
+         AV42ENVIAEESIEMPRE = "";
+         AV38FEXMLFirmadoSinSobre = "";
          AV28FECorreoReceptor = "";
          AV33fechaFirma = (DateTime)(DateTime.MinValue);
          AV36CertificadoThumbPrint = "";
@@ -615,7 +615,7 @@ namespace GeneXus.Programs {
       private bool n303SobreEERUTReceptor ;
       private bool n308SobreeEENomArch ;
       private string AV16ContenidoSobre ;
-      private string AV38FEXMLFirmadoSinSObre ;
+      private string AV38FEXMLFirmadoSinSobre ;
       private string AV35FEXMLFirmadoSinSobreAdenda ;
       private string A196SobreEEXMLGenerado ;
       private string A244SobreEEACKSobre ;
@@ -628,7 +628,7 @@ namespace GeneXus.Programs {
       private string A27FERECDocRecep ;
       private string A512FECertificadoThumbPrint ;
       private string A179FEAdenda ;
-      private string AV42ENVIAENSIEMPRE ;
+      private string AV42ENVIAEESIEMPRE ;
       private string AV28FECorreoReceptor ;
       private string AV36CertificadoThumbPrint ;
       private string AV29errorMsg ;
