@@ -90,13 +90,13 @@ namespace GeneXus.Programs
             A1EmpresaId = P001T2_A1EmpresaId[0] ;
             A236SobreEEId = P001T2_A236SobreEEId[0] ;
             AV13GXLvl1 = 1;
-            AV10sobreEEId = (long)(A236SobreEEId+1) ;
+            AV10sobreEEId = A236SobreEEId+1 ;
             break;
          }
          pr_default.close(0);
          if ( AV13GXLvl1 == 0 )
          {
-            AV10sobreEEId = (long)(1) ;
+            AV10sobreEEId = 1 ;
          }
          cleanup();
       }

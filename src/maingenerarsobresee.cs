@@ -17,7 +17,7 @@ namespace GeneXus.Programs {
 				long aP0_ParmEmpresaId ;
 				if ( 0 < args.Length )
 				{
-					aP0_ParmEmpresaId=((long)(NumberUtil.Val( (string)(args[0]), ".")));
+					aP0_ParmEmpresaId=((long)(NumberUtil.Val( args[0], ".")));
 				}
 				else
 				{
@@ -71,7 +71,7 @@ namespace GeneXus.Programs {
 					A3FECabId = H00533_A3FECabId[0];
 					A2FEFechaAlta = H00533_A2FEFechaAlta[0];
 					new prcgenerarsobreee(context ).execute(  A1EmpresaId,  A2FEFechaAlta,  A3FECabId, out  AV9SobreEEId) ;
-					Console.WriteLine( "Sobre generado: " + StringUtil.Trim( StringUtil.Str( (decimal)(AV9SobreEEId), 10, 0)));
+					Console.WriteLine( "Sobre generado: " + StringUtil.Trim( StringUtil.Str( AV9SobreEEId, 10, 0)));
 					pr_default.readNext(1);
 				}
 				pr_default.close(1);
@@ -81,7 +81,7 @@ namespace GeneXus.Programs {
 			pr_default.close(0);
 			if ( AV10GXLvl1 == 0 )
 			{
-				Console.WriteLine( "No existe la empresa " + StringUtil.Trim( StringUtil.Str( (decimal)(AV8ParmEmpresaId), 18, 0)));
+				Console.WriteLine( "No existe la empresa " + StringUtil.Trim( StringUtil.Str( AV8ParmEmpresaId, 18, 0)));
 			}
 			cleanup();
 		}

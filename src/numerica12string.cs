@@ -24,7 +24,7 @@ namespace GeneXus.Programs
 
       void executePrivate( )
       {
-         AV9Texto = StringUtil.Str( (decimal)(AV8Numero), 12, 0).Replace(" ", "0");
+         AV9Texto = StringUtil.Str( AV8Numero, 12, 0).Replace(" ", "0");
          cleanup();
       }
 

@@ -24,7 +24,7 @@ namespace GeneXus.Programs
 
       void executePrivate( )
       {
-         AV9FechaStr = StringUtil.Str( (decimal)(DateTimeUtil.Year( AV8Fecha)*10000+DateTimeUtil.Month( AV8Fecha)*100+DateTimeUtil.Day( AV8Fecha)), 8, 0).Replace(" ", "0");
+         AV9FechaStr = StringUtil.Str( DateTimeUtil.Year( AV8Fecha)*10000+DateTimeUtil.Month( AV8Fecha)*100+DateTimeUtil.Day( AV8Fecha), 8, 0).Replace(" ", "0");
          cleanup();
       }
 

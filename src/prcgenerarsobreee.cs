@@ -93,7 +93,7 @@ namespace GeneXus.Programs {
       void executePrivate( )
       {
          new prcdebug(context ).execute( "GENERAR SOBRESee") ;
-         AV37Parametros = "Empresa:" + StringUtil.Trim( StringUtil.Str( (decimal)(AV8EmpresaId), 18, 0)) + " Feha Alta:" + context.localUtil.DToC( AV10FEFechaAlta, 2, "/") + " CabId:" + StringUtil.Trim( StringUtil.Str( (decimal)(AV11FECabId), 15, 0)) ;
+         AV37Parametros = "Empresa:" + StringUtil.Trim( StringUtil.Str( AV8EmpresaId, 18, 0)) + " Feha Alta:" + context.localUtil.DToC( AV10FEFechaAlta, 2, "/") + " CabId:" + StringUtil.Trim( StringUtil.Str( AV11FECabId, 15, 0)) ;
          new prcdebugfile(context ).execute( "prcGenerarSobreEE", AV37Parametros) ;
          AV16ContenidoSobre = "";
          AV13primerFactura = true;
@@ -133,7 +133,7 @@ namespace GeneXus.Programs {
             n236SobreEEId = P001S3_n236SobreEEId[0];
             A341FENroOrdIdEE = P001S3_A341FENroOrdIdEE[0];
             n341FENroOrdIdEE = P001S3_n341FENroOrdIdEE[0];
-            System.Console.WriteLine( "Encontro : " + StringUtil.Str( (decimal)(A1EmpresaId), 18, 0) + " " + context.localUtil.DToC( A2FEFechaAlta, 2, "/") + " " + StringUtil.Str( (decimal)(A3FECabId), 15, 0));
+            System.Console.WriteLine( "Encontro : " + StringUtil.Str( A1EmpresaId, 18, 0) + " " + context.localUtil.DToC( A2FEFechaAlta, 2, "/") + " " + StringUtil.Str( A3FECabId, 15, 0));
             GXt_char1 = AV42ENVIAEESIEMPRE;
             new prcgetempresaparm(context ).execute( AV8EmpresaId, "ENVIAEESIEMPRE", out  GXt_char1) ;
             AV42ENVIAEESIEMPRE = GXt_char1;
@@ -203,7 +203,7 @@ namespace GeneXus.Programs {
                      AV35FEXMLFirmadoSinSobreAdenda = "<CFE_Adenda>" + AV38FEXMLFirmadoSinSobre + "<Adenda>" + A179FEAdenda + "</Adenda></CFE_Adenda>";
                   }
                   AV16ContenidoSobre = AV16ContenidoSobre + AV35FEXMLFirmadoSinSobreAdenda;
-                  GX_msglist.addItem("sobre id generado  " + StringUtil.Str( (decimal)(AV24SobreEEId), 10, 0));
+                  GX_msglist.addItem("sobre id generado  " + StringUtil.Str( AV24SobreEEId, 10, 0));
                   A232FEEstadoEntreEmpresas = "PS";
                   n232FEEstadoEntreEmpresas = false;
                   A236SobreEEId = AV24SobreEEId;
@@ -277,7 +277,7 @@ namespace GeneXus.Programs {
                n303SobreEERUTReceptor = P001S13_n303SobreEERUTReceptor[0];
                A308SobreeEENomArch = P001S13_A308SobreeEENomArch[0];
                n308SobreeEENomArch = P001S13_n308SobreeEENomArch[0];
-               AV14cfe_dgi_gub_uyEnvioCFE.gxTpr_Caratula.gxTpr_Cantcfe = (int)(AV9cantidadFacturas);
+               AV14cfe_dgi_gub_uyEnvioCFE.gxTpr_Caratula.gxTpr_Cantcfe = AV9cantidadFacturas;
                A309SobreEEIdEmisor = A236SobreEEId;
                n309SobreEEIdEmisor = false;
                AV14cfe_dgi_gub_uyEnvioCFE.gxTpr_Caratula.gxTpr_Idemisor = (int)(A309SobreEEIdEmisor);
@@ -286,8 +286,8 @@ namespace GeneXus.Programs {
                A237SobreEEFecha = context.localUtil.YMDToD( DateTimeUtil.Year( A238SobreEEFechaHora), DateTimeUtil.Month( A238SobreEEFechaHora), DateTimeUtil.Day( A238SobreEEFechaHora));
                n237SobreEEFecha = false;
                AV26sobreXML = StringUtil.Trim( AV14cfe_dgi_gub_uyEnvioCFE.ToXml(false, true, "EnvioCFE_entreEmpresas", "http://cfe.dgi.gub.uy"));
-               AV17largoTot = (long)(StringUtil.Len( AV26sobreXML));
-               AV18largo = (long)(AV17largoTot-25);
+               AV17largoTot = StringUtil.Len( AV26sobreXML);
+               AV18largo = AV17largoTot-25;
                AV26sobreXML = StringUtil.Substring( AV26sobreXML, 1, (int)(AV18largo)) + AV16ContenidoSobre + StringUtil.Substring( AV26sobreXML, (int)(AV18largo+1), (int)(AV17largoTot));
                A196SobreEEXMLGenerado = AV26sobreXML;
                n196SobreEEXMLGenerado = false;
@@ -320,7 +320,7 @@ namespace GeneXus.Programs {
                AV32FechaStr = GXt_char1;
                GXt_char1 = A308SobreeEENomArch;
                new numerica12string(context ).execute( A304SobreEERUTEmisor, out  GXt_char1) ;
-               A308SobreeEENomArch = "Sob_" + StringUtil.Trim( GXt_char1) + "_" + StringUtil.Trim( AV32FechaStr) + "_" + StringUtil.Trim( StringUtil.Str( (decimal)(A236SobreEEId), 10, 0));
+               A308SobreeEENomArch = "Sob_" + StringUtil.Trim( GXt_char1) + "_" + StringUtil.Trim( AV32FechaStr) + "_" + StringUtil.Trim( StringUtil.Str( A236SobreEEId, 10, 0));
                n308SobreeEENomArch = false;
                System.Console.WriteLine( "actualiza sobre")  ;
                /* Using cursor P001S15 */
@@ -371,9 +371,9 @@ namespace GeneXus.Programs {
          if ( ! AV30error )
          {
             A1EmpresaId = AV8EmpresaId;
-            GXt_int2 = (long)(AV24SobreEEId);
+            GXt_int2 = AV24SobreEEId;
             new getsobreeeid(context ).execute(  AV8EmpresaId, out  GXt_int2) ;
-            AV24SobreEEId = (long)(GXt_int2);
+            AV24SobreEEId = GXt_int2;
             A236SobreEEId = AV24SobreEEId;
             n236SobreEEId = false;
             /* Using cursor P001S17 */
@@ -383,7 +383,7 @@ namespace GeneXus.Programs {
             if ( pr_default.getStatus(8) == 1 )
             {
                context.Gx_err = 1;
-               Gx_emsg = (string)(context.GetMessage( "GXM_noupdate", ""));
+               Gx_emsg = context.GetMessage( "GXM_noupdate", "");
             }
             else
             {
@@ -449,13 +449,13 @@ namespace GeneXus.Programs {
          A103FECabEstadoFactura = "";
          A2FEFechaAlta = DateTime.MinValue;
          A27FERECDocRecep = "";
-         A102FECabTmstFirma = (DateTime)(DateTime.MinValue);
+         A102FECabTmstFirma = DateTime.MinValue;
          A512FECertificadoThumbPrint = "";
          A179FEAdenda = "";
          AV42ENVIAEESIEMPRE = "";
          AV38FEXMLFirmadoSinSobre = "";
          AV28FECorreoReceptor = "";
-         AV33fechaFirma = (DateTime)(DateTime.MinValue);
+         AV33fechaFirma = DateTime.MinValue;
          AV36CertificadoThumbPrint = "";
          AV35FEXMLFirmadoSinSobreAdenda = "";
          AV29errorMsg = "";
@@ -496,7 +496,7 @@ namespace GeneXus.Programs {
          P001S13_n303SobreEERUTReceptor = new bool[] {false} ;
          P001S13_A308SobreeEENomArch = new string[] {""} ;
          P001S13_n308SobreeEENomArch = new bool[] {false} ;
-         A238SobreEEFechaHora = (DateTime)(DateTime.MinValue);
+         A238SobreEEFechaHora = DateTime.MinValue;
          A237SobreEEFecha = DateTime.MinValue;
          A196SobreEEXMLGenerado = "";
          A241SobreEEEstado = "";
@@ -508,7 +508,7 @@ namespace GeneXus.Programs {
          AV14cfe_dgi_gub_uyEnvioCFE = new Sdtcfe_dgi_gub_uyEnvioCFEEEVacio(context);
          AV26sobreXML = "";
          AV32FechaStr = "";
-         AV23FechaHoraActual = (DateTime)(DateTime.MinValue);
+         AV23FechaHoraActual = DateTime.MinValue;
          GXt_char1 = "";
          AV48Pgmname = "";
          AV21XMLKeyInfo = new SdtXMLKeyInfo(context);
