@@ -134,20 +134,14 @@ namespace GeneXus.Programs {
             A341FENroOrdIdEE = P001S3_A341FENroOrdIdEE[0];
             n341FENroOrdIdEE = P001S3_n341FENroOrdIdEE[0];
             System.Console.WriteLine( "Encontro : " + StringUtil.Str( A1EmpresaId, 18, 0) + " " + context.localUtil.DToC( A2FEFechaAlta, 2, "/") + " " + StringUtil.Str( A3FECabId, 15, 0));
-            GXt_char1 = AV42ENVIAEESIEMPRE;
-            new prcgetempresaparm(context ).execute( AV8EmpresaId, "ENVIAEESIEMPRE", out  GXt_char1) ;
-            AV42ENVIAEESIEMPRE = GXt_char1;
+            new prcgetempresaparm(context ).execute( AV8EmpresaId, "ENVIAEESIEMPRE", out  AV42ENVIAEESIEMPRE) ;
             if ( ( NumberUtil.Val( AV42ENVIAEESIEMPRE, ".") == Convert.ToDecimal( 1 )) || ( ( NumberUtil.Val( AV42ENVIAEESIEMPRE, ".") == Convert.ToDecimal( 0 )) && StringUtil.StrCmp(A103FECabEstadoFactura, "AE") == 0 ) )
             {
-               GXt_char1 = AV38FEXMLFirmadoSinSobre;
-               new getxmlfirmadosinsobre(context ).execute( A1EmpresaId, A2FEFechaAlta, A3FECabId, out  GXt_char1) ;
-               AV38FEXMLFirmadoSinSobre = GXt_char1;
+               new getxmlfirmadosinsobre(context ).execute( A1EmpresaId, A2FEFechaAlta, A3FECabId, out  AV38FEXMLFirmadoSinSobre) ;
                if ( AV13primerFactura )
                {
                   System.Console.WriteLine( "primer factura")  ;
-                  GXt_char1 = AV28FECorreoReceptor;
-                  new getempresaexternaemail(context ).execute( A1EmpresaId, A27FERECDocRecep, out  GXt_char1) ;
-                  AV28FECorreoReceptor = GXt_char1;
+                  new getempresaexternaemail(context ).execute( A1EmpresaId, A27FERECDocRecep, out  AV28FECorreoReceptor) ;
                   AV15FEEMIRUCEmisor = A14FEEMIRUCEmisor;
                   AV25FERecDocRecep = A27FERECDocRecep;
                   AV33fechaFirma = DateTimeUtil.ResetTime( A102FECabTmstFirma ) ;
@@ -315,9 +309,7 @@ namespace GeneXus.Programs {
                n304SobreEERUTEmisor = false;
                A303SobreEERUTReceptor = (long)(NumberUtil.Val( AV25FERecDocRecep, "."));
                n303SobreEERUTReceptor = false;
-               GXt_char1 = AV32FechaStr;
-               new prcconvertirfechadateastringnum(context ).execute( A237SobreEEFecha, out  GXt_char1) ;
-               AV32FechaStr = GXt_char1;
+               new prcconvertirfechadateastringnum(context ).execute( A237SobreEEFecha, out  AV32FechaStr) ;
                GXt_char1 = A308SobreeEENomArch;
                new numerica12string(context ).execute( A304SobreEERUTEmisor, out  GXt_char1) ;
                A308SobreeEENomArch = "Sob_" + StringUtil.Trim( GXt_char1) + "_" + StringUtil.Trim( AV32FechaStr) + "_" + StringUtil.Trim( StringUtil.Str( A236SobreEEId, 10, 0));
@@ -371,9 +363,7 @@ namespace GeneXus.Programs {
          if ( ! AV30error )
          {
             A1EmpresaId = AV8EmpresaId;
-            GXt_int2 = AV24SobreEEId;
-            new getsobreeeid(context ).execute(  AV8EmpresaId, out  GXt_int2) ;
-            AV24SobreEEId = GXt_int2;
+            new getsobreeeid(context ).execute(  AV8EmpresaId, out  AV24SobreEEId) ;
             A236SobreEEId = AV24SobreEEId;
             n236SobreEEId = false;
             /* Using cursor P001S17 */
@@ -570,7 +560,6 @@ namespace GeneXus.Programs {
       private long A303SobreEERUTReceptor ;
       private long AV17largoTot ;
       private long AV18largo ;
-      private long GXt_int2 ;
       private string scmdbuf ;
       private string A232FEEstadoEntreEmpresas ;
       private string A103FECabEstadoFactura ;
