@@ -9,15 +9,15 @@ using GeneXus.Programs;
 using Npgsql;
 using Xunit;
 
-// Each job as the program runs it, on the test database of tests/appsettings.json.
-public class JobsTests : IDisposable
+// Each object as the program runs it, on the test database of tests/appsettings.json.
+public class SobresEETests : IDisposable
 {
    const string RucEmisor = "021000000015", RutReceptor = "210000000019";
    static readonly DateTime Fecha = new DateTime(2026, 12, 1);
    readonly X509Certificate2 certificate;
    readonly IGxContext context = new GxContext();
 
-   public JobsTests( )
+   public SobresEETests( )
    {
       using ECDsa key = ECDsa.Create();
       certificate = new CertificateRequest("CN=Emisor Prueba, O=Empresa", key, HashAlgorithmName.SHA256)
