@@ -112,6 +112,7 @@ namespace GeneXus.Programs
                }
             }
          }
+         AV8xmlreader.Close();
          AV17anyobject = AV13cryptoutilsv2.getcertificatefromstring(AV10X509Certificate);
          try
          {

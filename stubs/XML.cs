@@ -51,5 +51,11 @@ namespace GeneXus.XML
             return 0;
          }
       }
+
+      public void Close( )
+      {
+         reader?.Dispose();
+         reader = null;
+      }
    }
 }
